@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Ends a level with its outcome. levelFailed calls GameOver every frame once time is up, so the
+/// interstitial is shown only the first time.
+/// </summary>
+public class GamePlayManager : MonoBehaviour
+{
+	bool _interstitialShown;
+
+	public void GameOver (GameOverState state)
+	{
+		Debug.Log ("Game over: " + state);
+		if (!_interstitialShown) {
+			_interstitialShown = true;
+			AdNetwork.showAdMobInterstitial ();
+		}
+	}
+}
