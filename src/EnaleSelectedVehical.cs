@@ -23,6 +23,6 @@ public class EnaleSelectedVehical : MonoBehaviour
 
     void selectVehical()
     {
-		
+		_vmgr.ActivateVehicle (_vmgr.vehicals [_selectedVehicle - 1]);
     }
 }

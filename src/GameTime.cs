@@ -173,12 +173,13 @@ public class GameTime : MonoBehaviour {
 	//points after 0
 	private int FractionalPart(double n)
 	{
-		// Digits after the point, e.g. 62.25 gives "62.25" and returns 25. Any parse failure
-		// returns 0.
+		// Digits after the point, e.g. 62.25 gives "62.25" and returns 25. A whole number has no
+		// point and returns 0, as does any parse failure.
 		string timer = n.ToString ("#.##", CultureInfo.InvariantCulture);
 		int after_Point = 0;
 		try{
-			after_Point = int.Parse(timer.Substring(timer.IndexOf(".")+1));
+			if (timer.Contains ("."))
+				after_Point = int.Parse(timer.Substring(timer.IndexOf(".")+1));
 		}catch(Exception){
 		}
 		return after_Point;

@@ -82,6 +82,7 @@ public class UIHelper : MonoBehaviour {
 				// secondsPerLevel is indexed by levelNo as is, so it needs at least levelNo + 1
 				// entries.
 				_Gametime.levelTime = _Gametime.secondsPerLevel [_levelManager.levelNo];
+				_Gametime.levelTimeRemaining = _Gametime.levelTime;
 				_Gametime.IsLevelComplete = false;
 				
 				// Converts the seconds to text for the timer label.

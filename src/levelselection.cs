@@ -24,15 +24,14 @@ public class levelselection : MonoBehaviour
 		public void NextCar ()
 		{
 				// The modulo wraps the counter. With 3 cars, _CarIndex 4 shows slot 1.
+				_CarIndex ++;
 				int temp = _CarIndex % _car.Length;
 				for (int i=0; i < _car.Length; i++) {
 						if (i == temp) {
 								_car [i].SetActive (true);
-								// Saves the zero-based slot. _CarIndex is incremented afterwards,
-								// so it runs one ahead of the car shown.
+								// Saves the zero-based slot.
 								PlayerPrefs.SetInt ("car", i);
 								PlayerPrefs.Save ();
-								_CarIndex ++;
 						} else {
 								_car [i].SetActive (false);
 						}
@@ -46,14 +45,14 @@ public class levelselection : MonoBehaviour
 
 		public void PresviousCar ()
 		{
-		
+		// One back, wrapping: adding Length - 1 keeps the counter from going negative.
+		_CarIndex += _car.Length - 1;
 		int temp = _CarIndex % _car.Length;
 		for (int i=0; i < _car.Length; i++) {
 			if (i == temp) {
 				_car [i].SetActive (true);
 				PlayerPrefs.SetInt ("car", i);
 				PlayerPrefs.Save ();
-				_CarIndex ++;
 			} else {
 				_car [i].SetActive (false);
 			}

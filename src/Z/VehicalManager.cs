@@ -16,7 +16,7 @@ namespace Z
 
 				/// <summary>
 				/// Any assignment, true or false, selects and activates the saved car. The saved
-				/// "car" value is treated as one-based: a stored n picks vehicals[n-1].
+				/// "car" value is zero-based, as everywhere it is saved: a stored n picks vehicals[n].
 				/// </summary>
 				public bool Activate {
 						get {
@@ -26,7 +26,7 @@ namespace Z
 								_activate = value;
 
 							int index=PlayerPrefs.GetInt("car");
-							currentVehical=vehicals[index-1];
+							currentVehical=vehicals[index];
 							ActivateVehicle(currentVehical);
 						}
 
