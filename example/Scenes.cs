@@ -65,7 +65,6 @@ public class Gameplay
 	public VehicalManager vehicles;
 	public EnaleSelectedVehical selected;
 	public UIHelper ui;
-	public GamePlayManager gamePlay;
 	public PowerUP powerUp;
 	public Vehicle_RCK[] car = new Vehicle_RCK[2];
 
@@ -73,7 +72,7 @@ public class Gameplay
 	{
 		Engine.Clear ();
 		ui = Scenes.Add<UIHelper> ("UI");
-		gamePlay = Scenes.Add<GamePlayManager> ("GamePlayManager");
+		GamePlayManager gamePlay = Scenes.Add<GamePlayManager> ("GamePlayManager");
 		time = ui._Gametime = Scenes.Add<GameTime> ("Timer");
 		time.gameObject.AddComponent<Text> ();
 		time.timeBar = Scenes.Add<Image> ("Time bar");
