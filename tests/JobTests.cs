@@ -32,6 +32,13 @@ public class JobTests
 		return output.ToString ().Split (Environment.NewLine, StringSplitOptions.RemoveEmptyEntries);
 	}
 
+	static void ShowsFailDialog (Gameplay game, string score, string best)
+	{
+		Assert.True (game.levels.failDialouge.activeSelf);
+		Assert.Equal (score, game.time._Currentscorefail.text);
+		Assert.Equal (best, game.time._Maxscorefail.text);
+	}
+
 	static Gameplay Play (int savedCar = 0)
 	{
 		PlayerPrefs.SetInt ("car", savedCar);
@@ -231,9 +238,7 @@ public class JobTests
 		game.ui.EnableGameTime ();
 		game.time.levelTimeRemaining = 0.3f;
 		Assert.Equal (new[] { "Game over: Fail", "AdMob interstitial shown" }, Output (() => Engine.Frame (0.5f)));
-		Assert.True (game.levels.failDialouge.activeSelf);
-		Assert.Equal ("0", game.time._Currentscorefail.text);
-		Assert.Equal ("30", game.time._Maxscorefail.text);
+		ShowsFailDialog (game, "0", "30");
 	}
 
 	[Fact]
@@ -325,9 +330,7 @@ public class JobTests
 			game.Crash (0, 20f);
 		Engine.Frame (0.1f);
 		Assert.False (game.car [0].gameObject.activeSelf);
-		Assert.True (game.levels.failDialouge.activeSelf);
-		Assert.Equal ("10", game.time._Currentscorefail.text);
-		Assert.Equal ("10", game.time._Maxscorefail.text);
+		ShowsFailDialog (game, "10", "10");
 	}
 
 	[Fact]
@@ -346,9 +349,7 @@ public class JobTests
 		Assert.True (game.levels.SuccessDialouge.activeSelf);
 		game.score.AddScore (10);
 		Assert.Equal (new[] { "Game over: Fail" }, Output (() => game.levels.levelFailed (game.levels.failDialouge)));
-		Assert.True (game.levels.failDialouge.activeSelf);
-		Assert.Equal ("10", game.time._Currentscorefail.text);
-		Assert.Equal ("10", game.time._Maxscorefail.text);
+		ShowsFailDialog (game, "10", "10");
 	}
 
 	[Fact]
