@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Ends a level with its outcome. levelFailed calls GameOver every frame once time is up, so the
-/// interstitial is shown only the first time.
+/// Ends a level with its outcome. When time is up, each car's WheelHitCheck and GameTime all call
+/// GameOver, so the interstitial is shown only the first time.
 /// </summary>
 public class GamePlayManager : MonoBehaviour
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class UICarSelection : MonoBehaviour {
 
 
-	void start(){
+	void Start(){
 		Time.timeScale =1;
 		ChangeCar ();
 	}

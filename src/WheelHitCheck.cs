@@ -16,6 +16,8 @@ public class WheelHitCheck : MonoBehaviour {
 	public LevelManager _levelManager;
 	public string NameParking;
 	public GameTime _gameTime;
+	// Whether the level's time was already up last frame, so that its end is handled once.
+	bool levelTimeUp;
 	// Use this for initialization
 	void Start () {
 		timer = parkingTime;
@@ -94,7 +96,7 @@ public class WheelHitCheck : MonoBehaviour {
               // The cast truncates, so 0.9 seconds left already counts as time up.
               int temp = (int)_gameTime.levelTimeRemaining;
 
-              if (temp <= 0)
+              if (temp <= 0 && !levelTimeUp)
               {
 						Debug.Log ("-----------------------Level Time is Finished------------------ ");
 
@@ -117,7 +119,9 @@ public class WheelHitCheck : MonoBehaviour {
                     // points.
                     _scoreManager.AddScore((int)_gameTime.levelTimeRemaining);
                    _levelManager.levelComplete(_levelManager.SuccessDialouge);
+                   _levelManager.count = 0;
             }
+              levelTimeUp = temp <= 0;
 		
 
 	}

@@ -129,7 +129,10 @@ public class JobTests
 	[Fact]
 	public void CarButtons_RallyWipesTheSavedKeysPoliceKeepsThem ()
 	{
+		Time.timeScale = 0;
 		UICarSelection buttons = Scenes.Add<UICarSelection> ("Car buttons");
+		Engine.Frame (0.1f);
+		Assert.Equal (1f, Time.timeScale);
 		PlayerPrefs.SetInt (GameConstants.keyForLevel, 4);
 		buttons.PoliceCar ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("car"));
@@ -278,12 +281,27 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Parking_UnderASecondLeftFailsTheLevel ()
+	public void Parking_UnderASecondLeftFailsTheLevelOnce ()
 	{
 		Gameplay game = Play ();
 		game.time.levelTimeRemaining = 0.9f;
 		Assert.Contains ("Game over: Fail", Output (() => Engine.Frame (0.1f)));
 		Assert.True (game.levels.failDialouge.activeSelf);
+		Assert.DoesNotContain ("Game over: Fail", Output (() => Engine.Frame (0.1f)));
+		game.ui.UpdateLevelinfo ();
+		Engine.Frame (0.1f);
+		game.time.levelTimeRemaining = 0.9f;
+		Assert.Contains ("Game over: Fail", Output (() => Engine.Frame (0.1f)));
+	}
+
+	[Fact]
+	public void Parking_TenParkedWithTimeLeftAddTheBonusOnce ()
+	{
+		Gameplay game = Play ();
+		game.levels.count = 10;
+		Engine.Frame (0.1f, 2);
+		Assert.Equal (100f, game.score.currentScore);
+		Assert.True (game.levels.SuccessDialouge.activeSelf);
 	}
 
 	[Fact]
