@@ -24,11 +24,9 @@ public class BodyCollision : MonoBehaviour
 			_car.gameObject.SetActive (false);
 			_gameTime.levelTime = 0f;
 			_levelManager.failDialouge.SetActive (true);
-			string Currentscore = string.Empty + _gameTime._scoreManager.currentScore;
-			_gameTime._Currentscorefail.text = Currentscore;
+			_gameTime._Currentscorefail.text = string.Empty + _gameTime._scoreManager.currentScore;
 
-			string Maxscore = string.Empty + _gameTime._scoreManager.MaxScore;
-			_gameTime._Maxscorefail.text = Maxscore;
+			_gameTime._Maxscorefail.text = string.Empty + _gameTime._scoreManager.MaxScore;
 
 			_gameTime.IsLevelComplete = false;
 

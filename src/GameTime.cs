@@ -98,15 +98,12 @@ public class GameTime : MonoBehaviour {
 				timeused = timeused + (int)minute + ":";
 			}
 			timeused = timeused + (int)second + ":";
-			int fraction = FractionalPart (_timeused);
-			timeused += fraction;
+			timeused += FractionalPart (_timeused);
 			_timeusedText.text = timeused;
 
-			string Currentscore = string.Empty +_scoreManager.currentScore;
-			_Currentscore.text = Currentscore;
+			_Currentscore.text = string.Empty +_scoreManager.currentScore;
 
-			string Maxscore = string.Empty +_scoreManager.MaxScore;
-			_Maxscore.text = Maxscore;
+			_Maxscore.text = string.Empty +_scoreManager.MaxScore;
 		} else {
 			// The countdown runs only in this branch, while IsLevelComplete is true.
 			DisplayTime ();
@@ -118,11 +115,9 @@ public class GameTime : MonoBehaviour {
 		{
 			_levelManager.failDialouge.SetActive (true);
 
-			string Currentscore = string.Empty +_scoreManager.currentScore;
-			_Currentscorefail.text = Currentscore;
+			_Currentscorefail.text = string.Empty +_scoreManager.currentScore;
 
-			string Maxscore = string.Empty +_scoreManager.MaxScore;
-			_Maxscorefail.text = Maxscore;
+			_Maxscorefail.text = string.Empty +_scoreManager.MaxScore;
 
 			IsLevelComplete = false;
 		}
@@ -163,8 +158,7 @@ public class GameTime : MonoBehaviour {
 		}
 		timestr = timestr + (int) seconds + ":";
 
-		int fraction = FractionalPart (levelTimeRemaining);
-		timestr += fraction;
+		timestr += FractionalPart (levelTimeRemaining);
 		timeText.text = timestr;
         
 		ScaleBar();

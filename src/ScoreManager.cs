@@ -48,7 +48,7 @@ public class ScoreManager : MonoBehaviour
             //update MaxScore with currentscore..
             MaxScore = currentScore;
         }
-		(scoreText as Text).text = "" + currentScore;
+		scoreText.text = "" + currentScore;
 		
             
     }

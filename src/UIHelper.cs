@@ -86,8 +86,7 @@ public class UIHelper : MonoBehaviour {
 				_Gametime.IsLevelComplete = false;
 				
 				// Converts the seconds to text for the timer label.
-				string S = string.Empty + _Gametime.levelTime;
-				_Gametime.ObjectTime.text = S;
+				_Gametime.ObjectTime.text = string.Empty + _Gametime.levelTime;
 		
 	}
 

@@ -23,8 +23,7 @@ namespace Z{
 			// Always starts from the first level's time, whatever level is saved.
 			_gameTime.levelTime = _gameTime.secondsPerLevel[0];
 			_gameTime.IsLevelComplete = false;
-			string ObjectTime = string.Empty + _gameTime.levelTime;
-			_gameTime.ObjectTime.text = ObjectTime;
+			_gameTime.ObjectTime.text = string.Empty + _gameTime.levelTime;
 			objective.gameObject.SetActive(true);
 		}
 
@@ -65,11 +64,9 @@ namespace Z{
 				failDialouge.SetActive(true);
 
 			// Fill the fail dialog with the current and best score.
-			string Currentscore = string.Empty + _gameTime._scoreManager.GetcurrentScore();
-			_gameTime._Currentscorefail.text = Currentscore;
+			_gameTime._Currentscorefail.text = string.Empty + _gameTime._scoreManager.GetcurrentScore();
 
-			string Maxscore = string.Empty +_gameTime._scoreManager.GetMaxScore();
-			_gameTime._Maxscorefail.text = Maxscore;
+			_gameTime._Maxscorefail.text = string.Empty +_gameTime._scoreManager.GetMaxScore();
 		}
 }
 }

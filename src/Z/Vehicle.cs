@@ -25,9 +25,7 @@ namespace Z
 			set {
 			
 				if (value) {
-					{
-						Activate ();
-					}
+					Activate ();
 				}
 				else {
 					
