@@ -94,9 +94,9 @@ public class WheelHitCheck : MonoBehaviour {
 		}
 
               // The cast truncates, so 0.9 seconds left already counts as time up.
-              int temp = (int)_gameTime.levelTimeRemaining;
+              int secondsLeft = (int)_gameTime.levelTimeRemaining;
 
-              if (temp <= 0 && !levelTimeUp)
+              if (secondsLeft <= 0 && !levelTimeUp)
               {
 						Debug.Log ("-----------------------Level Time is Finished------------------ ");
 
@@ -113,7 +113,7 @@ public class WheelHitCheck : MonoBehaviour {
                               
                          }
             }
-             else if (_gameTime._levelManager.count == 10 && temp >= 0)
+             else if (_gameTime._levelManager.count == 10 && secondsLeft >= 0)
              {
                     // The bonus is the whole seconds left. For example, 12.7 seconds adds 12
                     // points.
@@ -121,7 +121,7 @@ public class WheelHitCheck : MonoBehaviour {
                    _levelManager.levelComplete(_levelManager.SuccessDialouge);
                    _levelManager.count = 0;
             }
-              levelTimeUp = temp <= 0;
+              levelTimeUp = secondsLeft <= 0;
 		
 
 	}

@@ -25,9 +25,9 @@ public class levelselection : MonoBehaviour
 		{
 				// The modulo wraps the counter. With 3 cars, _CarIndex 4 shows slot 1.
 				_CarIndex ++;
-				int temp = _CarIndex % _car.Length;
+				int shownCar = _CarIndex % _car.Length;
 				for (int i=0; i < _car.Length; i++) {
-						if (i == temp) {
+						if (i == shownCar) {
 								_car [i].SetActive (true);
 								// Saves the zero-based slot.
 								PlayerPrefs.SetInt ("car", i);
@@ -47,9 +47,9 @@ public class levelselection : MonoBehaviour
 		{
 		// One back, wrapping: adding Length - 1 keeps the counter from going negative.
 		_CarIndex += _car.Length - 1;
-		int temp = _CarIndex % _car.Length;
+		int shownCar = _CarIndex % _car.Length;
 		for (int i=0; i < _car.Length; i++) {
-			if (i == temp) {
+			if (i == shownCar) {
 				_car [i].SetActive (true);
 				PlayerPrefs.SetInt ("car", i);
 				PlayerPrefs.Save ();
