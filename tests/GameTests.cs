@@ -9,10 +9,10 @@ using Z;
 // The engine stand-in is static: one test at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/JOBS.md, then the rules and branches the jobs rest on.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, then the rules and branches those rest on.</summary>
+public class GameTests
 {
-	public JobTests ()
+	public GameTests ()
 	{
 		Engine.Clear ();
 		PlayerPrefs.DeleteAll ();
